@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Sdk.Sfc;
 using GarvaTo.Sql.XmlDocumentation;
 
 namespace DatabaseToXml

@@ -108,7 +108,7 @@ namespace Tests
                 Assert.Equal("cancelled", result);
                 Assert.Equal("Cancelled", row.ProgressState);
                 Assert.Equal(2, row.CompletedTasks);
-                Assert.Equal(1, company.WorkersList.Count);
+                Assert.Single(company.WorkersList);
             }
         }
     }

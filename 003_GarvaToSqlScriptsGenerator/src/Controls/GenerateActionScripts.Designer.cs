@@ -196,7 +196,7 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.SelectPagedRecordsTextBox.Location = new System.Drawing.Point(3, 6);
 			this.SelectPagedRecordsTextBox.Multiline = true;
-			this.SelectPagedRecordsTextBox.Name = "SelectPagedRecordsTextBox";
+			this.SelectPagedRecordsTextBox.Name = "SelectPagedTextBox";
 			this.SelectPagedRecordsTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
 			this.SelectPagedRecordsTextBox.Size = new System.Drawing.Size(477, 246);
 			this.SelectPagedRecordsTextBox.TabIndex = 28;

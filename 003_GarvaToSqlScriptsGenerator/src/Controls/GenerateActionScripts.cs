@@ -116,7 +116,7 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 		private void DatabasesListBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Get selected database.
-			database = server.Databases[DatabasesListBox.SelectedIndex];
+			database = server.Databases[DatabasesListBox.Text];
 			FillTables();
 		}
 
@@ -830,10 +830,11 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 		private void CopyButton_Click(object sender, EventArgs e)
 		{
 			// The text box is found by the selected tab's caption plus "TextBox", so each tab
-			// caption must match its text box name; the SelectPaged caption does not match
-			// SelectPagedRecordsTextBox and finds nothing.
+			// caption must match its text box name.
 			var tb = (TextBox)Controls.Find(ProceduresTabControl.SelectedTab.Text + "TextBox", true)[0];
-			tb.SelectAll();
+			// Select(0, TextLength) rather than SelectAll, which under Mono selects nothing once
+			// AppendText has ended the text with a line break (the All tab).
+			tb.Select(0, tb.TextLength);
 			tb.Copy();
 		}
 

@@ -74,17 +74,23 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public ServerConnection ConnectionContext { get; private set; }
 
+        SmoCollection<Database> m_databases;
         /// <summary>
-        /// The database files of the folder, by name. Throws when the server is not reachable.
+        /// The database files of the folder, by name, listed on first use as SMO does. Throws when
+        /// the server is not reachable.
         /// </summary>
         public SmoCollection<Database> Databases
         {
             get
             {
-                ConnectionContext.CheckServer();
-                return new SmoCollection<Database>(Directory.GetFiles(ServerConnection.DataFolder, "*.sql")
-                    .Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
-                    .Select(n => new Database(this, n)));
+                if (m_databases == null)
+                {
+                    ConnectionContext.CheckServer();
+                    m_databases = new SmoCollection<Database>(Directory.GetFiles(ServerConnection.DataFolder, "*.sql")
+                        .Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
+                        .Select(n => new Database(this, n)));
+                }
+                return m_databases;
             }
         }
 
@@ -119,21 +125,25 @@ namespace Microsoft.SqlServer.Management.Smo
         public void ExecuteNonQuery(string sqlCommand, ExecutionTypes executionType)
         {
             File.AppendAllText(FilePath, sqlCommand + "\r\nGO\r\n");
-            m_reader = null;
+            m_tables = null;
         }
 
-        ScriptReader m_reader;
-        ScriptReader Reader
+        SmoCollection<Table> m_tables;
+        SmoCollection<StoredProcedure> m_storedProcedures;
+
+        /// <summary>
+        /// Reads the file's tables and procedures once, until a script is appended.
+        /// </summary>
+        void Read()
         {
-            get
-            {
-                if (m_reader == null) m_reader = new ScriptReader(File.ReadAllText(FilePath));
-                return m_reader;
-            }
+            if (m_tables != null) return;
+            var reader = new ScriptReader(File.ReadAllText(FilePath));
+            m_tables = new SmoCollection<Table>(reader.Tables);
+            m_storedProcedures = new SmoCollection<StoredProcedure>(reader.StoredProcedures);
         }
 
-        public SmoCollection<Table> Tables { get { return new SmoCollection<Table>(Reader.Tables); } }
-        public SmoCollection<StoredProcedure> StoredProcedures { get { return new SmoCollection<StoredProcedure>(Reader.StoredProcedures); } }
+        public SmoCollection<Table> Tables { get { Read(); return m_tables; } }
+        public SmoCollection<StoredProcedure> StoredProcedures { get { Read(); return m_storedProcedures; } }
     }
 
     public class Table : NamedSmoObject

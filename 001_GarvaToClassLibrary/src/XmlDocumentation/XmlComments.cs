@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Microsoft.SqlServer.Management.Smo;
@@ -36,12 +35,12 @@ namespace GarvaTo.Sql.XmlDocumentation
 
         public XmlComments(StoredProcedure procedure, bool addMissingParams, bool removeUnknownParams)
         {
-            var text = new StringBuilder();
-            foreach (string line in CommentBlock(Lines(procedure.TextHeader)))
-                text.Append(CommentLine.Replace(line, "", 1)).Append("\n");
+            var lines = Lines(procedure.TextHeader);
+            var block = CommentBlock(lines);
+            var text = lines.Where((l, i) => block[i]).Select(l => CommentLine.Replace(l, "", 1) + "\n");
             m_document = new XmlDocument();
             m_document.PreserveWhitespace = true;
-            m_document.LoadXml("<doc>" + text + "</doc>");
+            m_document.LoadXml("<doc>" + string.Concat(text) + "</doc>");
             XmlElement root = m_document.DocumentElement;
             m_summary = root["summary"];
             if (m_summary == null)
@@ -103,8 +102,10 @@ namespace GarvaTo.Sql.XmlDocumentation
                 foreach (XmlNode param in document.DocumentElement.SelectNodes("param"))
                     Remove(param);
             }
-            string xml = document.DocumentElement.InnerXml;
-            if (indent)
+            string xml;
+            if (!indent)
+                xml = document.DocumentElement.InnerXml;
+            else
             {
                 var settings = new XmlWriterSettings();
                 settings.Indent = true;
@@ -128,13 +129,8 @@ namespace GarvaTo.Sql.XmlDocumentation
         public static string RemoveSqlComments(string text)
         {
             var lines = Lines(text);
-            var block = new HashSet<int>();
-            int create = lines.FindIndex(l => CreateLine.IsMatch(l));
-            for (int i = 0; i < create; i++)
-            {
-                if (CommentLine.IsMatch(lines[i])) block.Add(i);
-            }
-            return string.Join("\r\n", lines.Where((l, i) => !block.Contains(i)));
+            var block = CommentBlock(lines);
+            return string.Join("\r\n", lines.Where((l, i) => !block[i]));
         }
 
         /// <summary>
@@ -146,10 +142,13 @@ namespace GarvaTo.Sql.XmlDocumentation
             node.ParentNode.RemoveChild(node);
         }
 
-        static IEnumerable<string> CommentBlock(List<string> lines)
+        /// <summary>
+        /// For each line, whether it belongs to the "---" comment block above CREATE.
+        /// </summary>
+        static List<bool> CommentBlock(List<string> lines)
         {
             int create = lines.FindIndex(l => CreateLine.IsMatch(l));
-            return lines.Take(create < 0 ? 0 : create).Where(l => CommentLine.IsMatch(l));
+            return lines.Select((l, i) => i < create && CommentLine.IsMatch(l)).ToList();
         }
 
         static List<string> Lines(string text)

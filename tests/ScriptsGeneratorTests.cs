@@ -183,15 +183,19 @@ namespace Tests
         public void CopyPutsCurrentTabTextOnClipboard()
         {
             Pick("DatabasesListBox", "Shop");
-            Pick("TablesListBox", "Orders");
             var tabs = Find<TabControl>("ProceduresTabControl");
-            foreach (TabPage page in tabs.TabPages)
+            // A second table replaces every box's text after Copy has selected it once.
+            foreach (string table in new[] { "Orders", "Tokens" })
             {
-                tabs.SelectedTab = page;
-                Clipboard.Clear();
-                Find<Button>("CopyButton").PerformClick();
-                var box = page.Controls.OfType<TextBox>().Last();
-                Assert.Equal(box.Text, Clipboard.GetText());
+                Pick("TablesListBox", table);
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    tabs.SelectedTab = page;
+                    Clipboard.Clear();
+                    Find<Button>("CopyButton").PerformClick();
+                    var box = page.Controls.OfType<TextBox>().Last();
+                    Assert.Equal(box.Text, Clipboard.GetText());
+                }
             }
         }
     }

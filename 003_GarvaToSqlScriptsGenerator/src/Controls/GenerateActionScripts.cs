@@ -832,8 +832,9 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			// The text box is found by the selected tab's caption plus "TextBox", so each tab
 			// caption must match its text box name.
 			var tb = (TextBox)Controls.Find(ProceduresTabControl.SelectedTab.Text + "TextBox", true)[0];
-			// Deselect first: under Mono, SelectAll and Select(0, TextLength) select nothing once
-			// AppendText has ended the text with a line break or the text was replaced after a selection.
+			// Under Mono, SelectAll selects nothing once AppendText has ended the text with a line
+			// break, and Select(0, TextLength) nothing once the text was replaced after a selection
+			// unless the box is deselected first.
 			tb.DeselectAll();
 			tb.Select(0, tb.TextLength);
 			tb.Copy();

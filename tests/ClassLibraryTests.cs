@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using GarvaTo.ClassLibrary.IO;
@@ -50,12 +51,15 @@ namespace Tests
             using (var watcher = new FileSystemWatcher())
             using (var log = new MonitorChangeLog())
             {
-                var old = log.AddLogRow(null, Path.Combine(Folder, "old.txt"), false, "Created", watcher);
-                old.RecordCreated = DateTime.Now - log.AutocleanTimeout - TimeSpan.FromMinutes(1);
+                // Many old rows keep the sweep busy on its pool thread while new rows are added.
+                for (int i = 0; i < 5000; i++)
+                    log.AddLogRow(null, Path.Combine(Folder, "old.txt"), false, "Created", watcher).RecordCreated = DateTime.Now - log.AutocleanTimeout - TimeSpan.FromMinutes(1);
                 var fresh = log.AddLogRow(null, Path.Combine(Folder, "new.txt"), false, "Created", watcher);
                 log.CleanTimer.Interval = 50;
-                for (int i = 0; i < 100 && log.Table.Rows.Count > 1; i++) Thread.Sleep(50);
-                Assert.Single(log.Table.Rows);
+                int added = 1;
+                for (var wait = Stopwatch.StartNew(); wait.ElapsedMilliseconds < 5000 && log.Table.Rows.Count > added; added++)
+                    log.AddLogRow(null, Path.Combine(Folder, "new.txt"), false, "Created", watcher);
+                Assert.Equal(added, log.Table.Rows.Count);
                 Assert.Same(fresh, log.Table.Rows[0]);
             }
         }
@@ -88,6 +92,7 @@ namespace Tests
 
                 var first = company.MakeReservation();
                 Assert.Equal("Reserved", company.Statistics.FindByWorkerId(first.Id).ProgressState);
+                Assert.Null(company.MakeReservation());
                 Assert.True(company.AddTask(first, "task"));
                 Assert.True(completed.WaitOne(5000));
                 Assert.True(progressed.WaitOne(5000));
@@ -102,6 +107,7 @@ namespace Tests
                 var again = company.MakeReservation();
                 Assert.Same(first, again);
                 Assert.True(company.AddTask(again, "cancel"));
+                Assert.False(company.AddTask(again, "again"));
                 Assert.Null(company.MakeReservation());
                 gate.Set();
                 Assert.True(completed.WaitOne(5000));

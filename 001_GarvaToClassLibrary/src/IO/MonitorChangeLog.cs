@@ -76,25 +76,29 @@ namespace GarvaTo.ClassLibrary.IO
         /// </summary>
         void CleanTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            // Local time is used here, matching RecordCreated as set in AddLogRow.
-            DateTime dateTo = DateTime.Now.Subtract(m_autocleanTimeout);
-            // The filter literal is formatted with the invariant culture so the DataTable
-            // expression parses the same on any machine. At one-second precision, rows from the
-            // same second as the cutoff wait for the next sweep.
-            DataRow[] rows = m_table.Select("RecordCreated < #"
-            + (dateTo.ToString("yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo)) + "#");
-            bool needRefresh = false;
-            for (int i = 0; i < rows.Length; i++)
+            // The sweep runs on a pool thread, so it holds the table's lock, as AddLogRow does.
+            lock (m_table)
             {
-                // Rows are collected by Select first and removed afterwards, so the table is not
-                // changed while Select walks it.
-                m_table.Rows.Remove(rows[i]);
-                needRefresh = true;
+                // Local time is used here, matching RecordCreated as set in AddLogRow.
+                DateTime dateTo = DateTime.Now.Subtract(m_autocleanTimeout);
+                // The filter literal is formatted with the invariant culture so the DataTable
+                // expression parses the same on any machine. At one-second precision, rows from the
+                // same second as the cutoff wait for the next sweep.
+                DataRow[] rows = m_table.Select("RecordCreated < #"
+                + (dateTo.ToString("yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo)) + "#");
+                bool needRefresh = false;
+                for (int i = 0; i < rows.Length; i++)
+                {
+                    // Rows are collected by Select first and removed afterwards, so the table is not
+                    // changed while Select walks it.
+                    m_table.Rows.Remove(rows[i]);
+                    needRefresh = true;
 
+                }
+                // AcceptChanges runs only when something was removed, so idle sweeps leave the table
+                // untouched.
+                if (needRefresh) m_table.AcceptChanges();
             }
-            // AcceptChanges runs only when something was removed, so idle sweeps leave the table
-            // untouched.
-            if (needRefresh) m_table.AcceptChanges();
         }
 
         #endregion
@@ -113,25 +117,28 @@ namespace GarvaTo.ClassLibrary.IO
             //--------------------------------------------------
             // Add new row.
             //--------------------------------------------------
-            MonitorData.ChangesRow row = m_table.NewChangesRow();
-            row.VirtualFolder = m_pathConverter.GetParentFolderVirtual(fullPath);
-            row.VirtualFolderOld = m_pathConverter.GetParentFolderVirtual(fullPathOld); ;
-            row.FileFullName = fullPath;
-            row.FileFullNameOld = fullPathOld;
-            row.FileNameOld = m_pathConverter.GetFileName(fullPathOld);
-            row.FileName = m_pathConverter.GetFileName(fullPath);
-            row.ChangeType = changeType;
-            row.NotifyFilter = watcher.NotifyFilter.ToString();
-            row.IsFolder = isFolder;
-            row.RecordCreated = DateTime.Now;
-            // Only "Changed" entries start incomplete; creations, deletions and renames count as
-            // complete as soon as they are logged.
-            row.IsCompleted = (changeType != "Changed");
-            m_table.AddChangesRow(row);
-            // RecordId is assigned by the table when the row is added, so it is read only after
-            // AddChangesRow.
-            m_lastRecordId = row.RecordId;
-            return row;
+            lock (m_table)
+            {
+                MonitorData.ChangesRow row = m_table.NewChangesRow();
+                row.VirtualFolder = m_pathConverter.GetParentFolderVirtual(fullPath);
+                row.VirtualFolderOld = m_pathConverter.GetParentFolderVirtual(fullPathOld); ;
+                row.FileFullName = fullPath;
+                row.FileFullNameOld = fullPathOld;
+                row.FileNameOld = m_pathConverter.GetFileName(fullPathOld);
+                row.FileName = m_pathConverter.GetFileName(fullPath);
+                row.ChangeType = changeType;
+                row.NotifyFilter = watcher.NotifyFilter.ToString();
+                row.IsFolder = isFolder;
+                row.RecordCreated = DateTime.Now;
+                // Only "Changed" entries start incomplete; creations, deletions and renames count as
+                // complete as soon as they are logged.
+                row.IsCompleted = (changeType != "Changed");
+                m_table.AddChangesRow(row);
+                // RecordId is assigned by the table when the row is added, so it is read only after
+                // AddChangesRow.
+                m_lastRecordId = row.RecordId;
+                return row;
+            }
         }
 
         #endregion

@@ -228,8 +228,8 @@ namespace GarvaTo.ClassLibrary.Threading
             WorkersStatistics.WorkersRow[] workerRows = (WorkersStatistics.WorkersRow[])m_statistics.Select("IsBusy = False");
             // Find worker.
             WorkersStatistics.WorkersRow workerRow = m_statistics.FindByWorkerId(worker.Id);
-            // Only a worker reserved through MakeReservation is marked busy and tasked; the return
-            // value reports whether that happened.
+            // Only a worker reserved through MakeReservation is tasked and started; the return value
+            // reports whether that happened.
             if (workerRow.ProgressState == "Reserved")
             {
                 workerRow.IsBusy = true;
@@ -239,7 +239,7 @@ namespace GarvaTo.ClassLibrary.Threading
             m_locker.ReleaseWriterLock();
             // Started after the lock is released, because the worker's DoWork handler takes the
             // same write lock.
-            worker.RunWorkerAsync(argument);
+            if (isAdded) worker.RunWorkerAsync(argument);
             return isAdded;
         }
 
@@ -270,6 +270,9 @@ namespace GarvaTo.ClassLibrary.Threading
             }
             if (worker != null)
             {
+                // A reserved worker counts as busy, so no other caller reserves it before its task
+                // is added.
+                workerRow.IsBusy = true;
                 workerRow.ProgressState = "Reserved";
             }
             m_locker.ReleaseWriterLock();

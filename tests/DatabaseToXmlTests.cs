@@ -70,6 +70,7 @@ namespace Tests
             output = Run("/d:Shop", "/r:\"(\"", "/c:code.cs");
             Assert.Contains("Pattern Error:", output);
             Assert.DoesNotContain("Connecting", output);
+            Assert.Contains("Database 'Missing' not found.", Run("/d:Missing", "/c:code.cs"));
             output = Run("/s:far.example", "/f:script.sql", "/c:code.cs");
             Assert.Contains("Failed to connect to server far.example.", output);
             Assert.False(File.Exists(Path_("code.cs")));

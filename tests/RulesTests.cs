@@ -57,14 +57,15 @@ namespace Tests
         [Fact]
         public void ArgumentsKeepFirstValueAndStripQuotes()
         {
-            var arguments = new Arguments(new[] { "/s:host,1433", "-T", "--d", "'Shop'", "/d:Other", "/a:", "/g=\"out.sql\"" });
+            var arguments = new Arguments(new[] { "/s:host,1433", "-T", "--d", "'Shop'", "/d:Other", "/a:", "/g=\"out.sql\"", "/f", "C:\\data\\Shop.sql" });
             Assert.Equal("host,1433", arguments["s"]);
             Assert.Equal("true", arguments["t"]);
             Assert.Equal("Shop", arguments["D"]);
             Assert.Equal("", arguments["a"]);
             Assert.Equal("out.sql", arguments["g"]);
+            Assert.Equal("C:\\data\\Shop.sql", arguments["f"]);
             Assert.Null(arguments["c"]);
-            Assert.Equal(5, arguments.Count);
+            Assert.Equal(6, arguments.Count);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 // This simple but useful class is an argument collection.
 // Supposed format of command line is:
-// /myswitch /anotherone:name another:name -withdash --another2:another
+// /myswitch /anotherone:name /another name:with:colons -withdash --another2:another
 
 public class Arguments
 {
@@ -17,7 +17,7 @@ public class Arguments
     {
         Parameters = new StringDictionary();
         // Split at most into 3 parts, so "/s:host:1433" keeps "host:1433" whole as the value. Only
-        // a leading "-", "--" or "/" marks a switch; "=" or ":" anywhere splits off a value.
+        // a leading "-", "--" or "/" marks a switch; "=" or ":" after it splits off a value.
         Regex Spliter = new Regex(@"^-{1,2}|^/|=|:",
             RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
@@ -30,8 +30,9 @@ public class Arguments
 
         foreach (string Txt in args)
         {
-            // Look for new parameters (-, / or --) and a possible enclosed value (=,:).
-            Parts = Spliter.Split(Txt, 3);
+            // Look for new parameters (-, / or --) and a possible enclosed value (=,:). A token
+            // without a switch prefix is a value as a whole, even when it holds "=" or ":".
+            Parts = Regex.IsMatch(Txt, @"^(-{1,2}|/)") ? Spliter.Split(Txt, 3) : new string[] { Txt };
             // A bare "/x:" splits into 3 parts with an empty value, so it is stored as "" rather
             // than "true".
             switch (Parts.Length)

@@ -43,8 +43,8 @@ namespace DatabaseToXml
 
         static string GetTextResource(string name) {
             Assembly _Assembly = Assembly.GetExecutingAssembly();
-            TextReader reader = new StreamReader(_Assembly.GetManifestResourceStream(_Assembly.GetName().Name + ".Resources." + name));
-            return reader.ReadToEnd();
+            using (TextReader reader = new StreamReader(_Assembly.GetManifestResourceStream(_Assembly.GetName().Name + ".Resources." + name)))
+                return reader.ReadToEnd();
         }
 
         /// <summary>
@@ -180,6 +180,11 @@ namespace DatabaseToXml
                 {
                     // Connect to the database.
                     database = server.Databases[databaseName];
+                    if (database == null)
+                    {
+                        Console.WriteLine("Database '" + databaseName + "' not found.");
+                        return false;
+                    }
                 }
             }
             return server.ConnectionContext.IsOpen;

@@ -19,7 +19,8 @@ namespace Tests
         const string Shop =
             "CREATE TABLE [dbo].[Orders] (\r\n\t[OrderId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,\r\n\t[Placed] datetime NULL,\r\n\t[RecordEnabled] bit NOT NULL,\r\n\t[Note] nvarchar(50) NULL\r\n)\r\nGO\r\n" +
             "CREATE TABLE Tokens (TokenGuid uniqueidentifier NOT NULL, Value varchar(20), CONSTRAINT PK_Tokens PRIMARY KEY (TokenGuid))\r\nGO\r\n" +
-            "CREATE TABLE LogLines (Line nvarchar(max) NOT NULL)\r\nGO\r\n";
+            "CREATE TABLE LogLines (Line nvarchar(max) NOT NULL)\r\nGO\r\n" +
+            "CREATE TABLE Lines (Code varchar(8) NOT NULL, LineNo int NOT NULL, PRIMARY KEY (Code, LineNo))\r\nGO\r\n";
 
         readonly MainForm form;
         readonly GenerateActionScripts control;
@@ -113,7 +114,7 @@ namespace Tests
             Connect("Data Source=.;Initial Catalog=Shop", "OK");
             Assert.Equal(new[] { "Shop" }, databases.Items.Cast<string>());
             Pick("DatabasesListBox", "Shop");
-            Assert.Equal(new[] { "Orders", "Tokens", "LogLines" }, Find<ListBox>("TablesListBox").Items.Cast<string>());
+            Assert.Equal(new[] { "Orders", "Tokens", "LogLines", "Lines" }, Find<ListBox>("TablesListBox").Items.Cast<string>());
         }
 
         [Fact]
@@ -122,7 +123,7 @@ namespace Tests
             Pick("DatabasesListBox", "Archive");
             Assert.Equal(new[] { "Old" }, Find<ListBox>("TablesListBox").Items.Cast<string>());
             Pick("DatabasesListBox", "Shop");
-            Assert.Equal(new[] { "Orders", "Tokens", "LogLines" }, Find<ListBox>("TablesListBox").Items.Cast<string>());
+            Assert.Equal(new[] { "Orders", "Tokens", "LogLines", "Lines" }, Find<ListBox>("TablesListBox").Items.Cast<string>());
         }
 
         [Fact]
@@ -163,7 +164,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TablesWithGuidKeyOrNoKeyTakeTheirBranches()
+        public void EachKindOfKeyTakesItsBranch()
         {
             Pick("DatabasesListBox", "Shop");
             Pick("TablesListBox", "Tokens");
@@ -175,8 +176,17 @@ namespace Tests
             Pick("TablesListBox", "LogLines");
             Assert.Equal("", Text("SelectPaged"));
             Assert.EndsWith("FROM [dbo].[LogLines] WITH (NOLOCK)\r\nGO\r\n", Text("Insert"));
-            Assert.Contains("\t@Line NVarCharMax(-1)\r\n", Text("Insert"));
+            Assert.Contains("\t@Line NVarChar(max)\r\n", Text("Insert"));
             Assert.Contains("WHERE\r\n\r\nRETURN 0", Text("Update"));
+
+            Pick("TablesListBox", "Lines");
+            Assert.Contains("WHERE\r\n\t[Code] = @Code AND\r\n\t[LineNo] = @LineNo\r\nGO", Text("Select"));
+            string paged = Text("SelectPaged");
+            Assert.Contains("\t@Code VarChar(8),\r\n", paged);
+            Assert.Contains("DECLARE @empty VarChar(8)\r\n", paged);
+            Assert.Contains("\tIndexId int IDENTITY (1, 1) NOT NULL,\r\n\tCode VarChar(8)\r\n", paged);
+            Assert.Contains("IF (@Code = @empty) AND (@Order = 'ASC')\r\n", paged);
+            Assert.Contains("ELSE IF (@Code = @empty) AND (@Order = 'DESC')\r\n", paged);
         }
 
         [Fact]

@@ -28,12 +28,12 @@ namespace GarvaTo.Sql.ScriptsGenerator
 			StringBuilder st = new StringBuilder();
 
 			// The leading space separates the type from the parameter name, as in "@Name
-			// NVarChar(50)".
-			st.Append(" " + type.SqlDataType.ToString());
+			// NVarChar(50)". A max type, of length -1, is written as its base type with (max).
+			st.Append(" " + type.SqlDataType.ToString().Replace("Max", ""));
 
 			if (HaveSize(type))
 			{
-				st.Append("(" + type.MaximumLength.ToString() + ")");
+				st.Append("(" + (type.MaximumLength == -1 ? "max" : type.MaximumLength.ToString()) + ")");
 			}
 
 			return st.ToString();

@@ -368,7 +368,7 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 				sb.Append(CreateOrAlter + " PROCEDURE [dbo].[" + procedureName + "]\r\n");
 				// Only the first primary key column is used, so tables with a composite key are
 				// paged and filtered on that single column.
-				sb.Append("\t@" + primary.Name + " " + primary.DataType.SqlDataType + ",\r\n");
+				sb.Append("\t@" + primary.Name + SqlObjectsToString.GetDataType(primary.DataType) + ",\r\n");
 				if (table.Columns.Contains("RecordEnabled"))
 				{
 					sb.Append("\t@RecordEnabled Bit,\r\n");
@@ -397,20 +397,20 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 				}
 				else
 				{
-					sb.Append("DECLARE @empty " + primary.DataType.SqlDataType + "\r\n");
+					sb.Append("DECLARE @empty" + SqlObjectsToString.GetDataType(primary.DataType) + "\r\n");
 					sb.Append("SET @empty = 0\r\n");
 				}
 				sb.Append("\r\n");
 				sb.Append("-- Create a temp table to store the select results.\r\n");
 				sb.Append("DECLARE\t@pageIndexTable TABLE (\r\n");
 				sb.Append("\tIndexId int IDENTITY (1, 1) NOT NULL,\r\n");
-				sb.Append("\t" + primary.Name + " " + primary.DataType.SqlDataType + "\r\n");
+				sb.Append("\t" + primary.Name + SqlObjectsToString.GetDataType(primary.DataType) + "\r\n");
 				sb.Append(")\r\n");
 				sb.Append("\r\n");
 				sb.Append("-- Select records into page index table.\r\n");
-				// The branches are tried in order, so an empty key or an Order of ASC always takes
-				// the first branch; a key of the empty value never reaches the later branches.
-				sb.Append("IF (@" + primary.Name + " = @empty) OR (@Order = 'ASC')\r\n");
+				// An empty key pages every row in the given order and any other key selects its own
+				// row; an empty key with another order, or a NULL key, pages every row unordered.
+				sb.Append("IF (@" + primary.Name + " = @empty) AND (@Order = 'ASC')\r\n");
 				sb.Append("BEGIN\r\n");
 				sb.Append("\tINSERT\r\n");
 				sb.Append("\tINTO\t@pageIndexTable ([" + primary.Name + "])\r\n");
@@ -418,7 +418,7 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 				sb.Append("\tFROM\t[dbo].[" + table.Name + "] WITH (NOLOCK)\r\n");
 				sb.Append("\tORDER BY [" + primary.Name + "] ASC\r\n");
 				sb.Append("END\r\n");
-				sb.Append("ELSE IF (@" + primary.Name + " = @empty) OR (@Order = 'DESC')\r\n");
+				sb.Append("ELSE IF (@" + primary.Name + " = @empty) AND (@Order = 'DESC')\r\n");
 				sb.Append("BEGIN\r\n");
 				sb.Append("\tINSERT\r\n");
 				sb.Append("\tINTO\t@pageIndexTable ([" + primary.Name + "])\r\n");
@@ -677,7 +677,8 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			{
 				sb.Append("\t");
 				sb.Append(GetParameterToSet(cols[i]));
-				if (i < count - 1) sb.Append(",");
+				// Key columns make a WHERE condition, so they are joined with AND; others with commas.
+				if (i < count - 1) sb.Append(listType == ParamListType.PrimaryKey ? " AND" : ",");
 				sb.Append("\r\n");
 			}
 			return sb.ToString();

@@ -18,7 +18,7 @@ public class Arguments
         Parameters = new StringDictionary();
         // Split at most into 3 parts, so "/s:host:1433" keeps "host:1433" whole as the value. Only
         // a leading "-", "--" or "/" marks a switch; "=" or ":" after it splits off a value.
-        Regex Spliter = new Regex(@"^-{1,2}|^/|=|:",
+        Regex Splitter = new Regex(@"^-{1,2}|^/|=|:",
             RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         // Lazy match strips one optional leading and one trailing quote, e.g. "'abc'" gives "abc".
@@ -32,7 +32,7 @@ public class Arguments
         {
             // Look for new parameters (-, / or --) and a possible enclosed value (=,:). A token
             // without a switch prefix is a value as a whole, even when it holds "=" or ":".
-            Parts = Regex.IsMatch(Txt, @"^(-{1,2}|/)") ? Spliter.Split(Txt, 3) : new string[] { Txt };
+            Parts = Regex.IsMatch(Txt, @"^(-{1,2}|/)") ? Splitter.Split(Txt, 3) : new string[] { Txt };
             // A bare "/x:" splits into 3 parts with an empty value, so it is stored as "" rather
             // than "true".
             switch (Parts.Length)

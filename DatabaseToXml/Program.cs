@@ -42,8 +42,8 @@ namespace DatabaseToXml
         }
 
         static string GetTextResource(string name) {
-            Assembly _Assembly = Assembly.GetExecutingAssembly();
-            using (TextReader reader = new StreamReader(_Assembly.GetManifestResourceStream(_Assembly.GetName().Name + ".Resources." + name)))
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            using (TextReader reader = new StreamReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".Resources." + name)))
                 return reader.ReadToEnd();
         }
 
@@ -223,8 +223,8 @@ namespace DatabaseToXml
                         if (isValid)
                         {
                             Console.WriteLine("Export: " + procedure.Name);
-                            var commens = new XmlComments(procedure, true);
-                            sw.WriteLine(commens.ToComments("\t\t/// ", true));
+                            var comments = new XmlComments(procedure, true);
+                            sw.WriteLine(comments.ToComments("\t\t/// ", true));
                             sw.WriteLine("\t\tpublic int " + procedure.Name + "(");
                             for (int p = 0; p < procedure.Parameters.Count; p++)
                             {

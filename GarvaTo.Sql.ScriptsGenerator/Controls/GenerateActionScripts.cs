@@ -149,20 +149,20 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			// Tables are looked up by name, not index, because system tables are skipped and the
 			// list indexes no longer match the collection.
 			table = database.Tables[TablesListBox.Text];
-			RegenereateProcedures();
+			RegenerateProcedures();
 		}
 
 		private void DropCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			RegenereateProcedures();
+			RegenerateProcedures();
 		}
 
 		private void AlterCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			RegenereateProcedures();
+			RegenerateProcedures();
 		}
 
-		public void RegenereateProcedures()
+		public void RegenerateProcedures()
 		{
 			// Nothing is generated until a table has been picked.
 			if (table == null)
@@ -220,17 +220,17 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			// Identity is looked up a second time here; the result is the same first identity
 			// column found above, so either lookup could be dropped without changing the script.
 			identity = GetIdentity(table);
-			bool dateTimeDefaultSignIsWriten = false;
+			bool dateTimeDefaultSignIsWritten = false;
 			for (var i = 0; i < table.Columns.Count; i++)
 			{
 				// Only nullable DateTime columns get the MaxValue-to-NULL mapping; non-nullable
 				// ones and other date types such as DateTime2 are passed through as sent.
 				if (table.Columns[i].DataType.SqlDataType == SqlDataType.DateTime && table.Columns[i].Nullable)
 				{
-					if (!dateTimeDefaultSignIsWriten)
+					if (!dateTimeDefaultSignIsWritten)
 					{
 						sb.Append("-- Set null value for DateTime from .NET code: .ColumnName = DateTime.MaxValue.\r\n");
-						dateTimeDefaultSignIsWriten = true;
+						dateTimeDefaultSignIsWritten = true;
 						// Because .NET DateTime.MaxValue is "9999-12-31 23:59:59.9999999" 
 						// and MS SQL DateTime.MaxValue is "9999-12-31 23:59:59.997" there are few unsupported characters
 						// that will cause Out of range error.
@@ -559,15 +559,15 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			sb.Append("AS\r\n");
 			sb.Append("\r\n");
 
-			bool dateTimeDefaultSignIsWriten = false;
+			bool dateTimeDefaultSignIsWritten = false;
 			for (var i = 0; i < table.Columns.Count; i++)
 			{
 				if (table.Columns[i].DataType.SqlDataType == SqlDataType.DateTime && table.Columns[i].Nullable)
 				{
-					if (!dateTimeDefaultSignIsWriten)
+					if (!dateTimeDefaultSignIsWritten)
 					{
 						sb.Append("-- Set null value for DateTime from .NET code: .ColumnName = DateTime.MaxValue.\r\n");
-						dateTimeDefaultSignIsWriten = true;
+						dateTimeDefaultSignIsWritten = true;
 						// Because .NET DateTime.MaxValue is "9999-12-31 23:59:59.9999999" 
 						// and MS SQL DateTime.MaxValue is "9999-12-31 23:59:59.997" there are few unsupported characters
 						// that will cause Out of range error.
@@ -697,7 +697,7 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			return GetParametersWithType(table, listType, false);
 		}
 
-		public string GetParametersWithType(Table table, ParamListType listType, bool appendAllComas)
+		public string GetParametersWithType(Table table, ParamListType listType, bool appendAllCommas)
 		{
 			List<Column> cols = GetColumns(table, listType);
 			StringBuilder sb = new StringBuilder();
@@ -706,9 +706,9 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			{
 				sb.Append("\t");
 				sb.Append(SqlObjectsToString.GetParameterWithType(cols[i]));
-				// With appendAllComas set, the last parameter also gets a comma, for callers that
+				// With appendAllCommas set, the last parameter also gets a comma, for callers that
 				// append more parameters after the list.
-				if (i < count - 1 || appendAllComas) sb.Append(",");
+				if (i < count - 1 || appendAllCommas) sb.Append(",");
 				sb.Append("\r\n");
 			}
 			return sb.ToString();

@@ -236,8 +236,6 @@ namespace DatabaseToXml
                             sw.WriteLine("\t\t\treturn 0;");
                             sw.WriteLine("\t\t}");
                             sw.WriteLine();
-                            var scriptingOptions = new ScriptingOptions();
-                            var sblist = procedure.Script(scriptingOptions);
                         }
                     }
                 }
@@ -257,7 +255,7 @@ namespace DatabaseToXml
             var fileString = arguments["g"]; // Use output file name.
             var fi = new FileInfo(fileString);
             var scriptingFiles = arguments["gd"];
-            var folder = (DirectoryInfo)null;
+            DirectoryInfo folder = null;
             var scriptNames = false;
             if (!string.IsNullOrEmpty(scriptingFiles))
             {
@@ -266,7 +264,6 @@ namespace DatabaseToXml
             }
 
             var scriptingOptions = new ScriptingOptions();
-            scriptingOptions.Permissions = true;
             scriptingOptions.IncludeIfNotExists = scriptDrops;
             scriptingOptions.ScriptDrops = scriptDrops; // Create or drop procedure?
             scriptingOptions.AppendToFile = true; // Append each line to a file.

@@ -60,8 +60,7 @@ namespace GarvaTo.ClassLibrary.Threading
             get
             {
                 // Standard: plus 25 workers per processor.
-                int workersLimit = 25 * Environment.ProcessorCount;
-                return workersLimit;
+                return 25 * Environment.ProcessorCount;
             }
         }
 
@@ -225,7 +224,6 @@ namespace GarvaTo.ClassLibrary.Threading
         {
             bool isAdded = false;
             m_locker.AcquireWriterLock(lockerTimeout);
-            WorkersStatistics.WorkersRow[] workerRows = (WorkersStatistics.WorkersRow[])m_statistics.Select("IsBusy = False");
             // Find worker.
             WorkersStatistics.WorkersRow workerRow = m_statistics.FindByWorkerId(worker.Id);
             // Only a worker reserved through MakeReservation is tasked and started; the return value

@@ -56,7 +56,7 @@ namespace GarvaTo.Sql.ScriptsGenerator
 			MainForm.TabPages.GenerateDataBaseScripts = new TabPage("Generate Database Scripts");
 			MainForm.TabPages.GenerateDataBaseScripts.Controls.Add(MainForm.TabControls.GenerateDataBaseScripts);
 
-			MainForm.TabControls.ProcedureHeaders = new GarvaTo.Sql.ScriptsGenerator.Controls.ProcedureHeaders();
+			MainForm.TabControls.ProcedureHeaders = new ProcedureHeaders();
 			MainForm.TabControls.ProcedureHeaders.Dock = DockStyle.Fill;
 			MainForm.TabPages.ProcedureHeaders = new TabPage("Procedure Headers");
 			MainForm.TabPages.ProcedureHeaders.Controls.Add(MainForm.TabControls.ProcedureHeaders);

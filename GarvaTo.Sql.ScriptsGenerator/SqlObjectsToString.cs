@@ -13,12 +13,12 @@ namespace GarvaTo.Sql.ScriptsGenerator
 		/// </summary>
 		public static bool HaveSize(DataType type)
 		{
-			string Type = type.SqlDataType.ToString().ToLower();
+			string typeName = type.SqlDataType.ToString().ToLower();
 
 			if
 			(
-				Type.Contains("char") ||
-				Type.Contains("binary")
+				typeName.Contains("char") ||
+				typeName.Contains("binary")
 			)
 			{ return true; }
 			return false;

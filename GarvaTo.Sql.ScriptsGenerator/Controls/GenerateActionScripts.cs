@@ -217,9 +217,6 @@ namespace GarvaTo.Sql.ScriptsGenerator.Controls
 			sb.Append("\r\n");
 
 			Column primaryKey = GetPrimaryKey(table);
-			// Identity is looked up a second time here; the result is the same first identity
-			// column found above, so either lookup could be dropped without changing the script.
-			identity = GetIdentity(table);
 			bool dateTimeDefaultSignIsWritten = false;
 			for (var i = 0; i < table.Columns.Count; i++)
 			{
